@@ -681,7 +681,7 @@ namespace NSFCalendarToICS.Controls
                                     {
                                         break;
                                     }
-                                    Marshal.ReleaseComObject(prevCalDoc);
+                                    if (Marshal.IsComObject(prevCalDoc)) Marshal.ReleaseComObject(prevCalDoc);
                                     len++;
                                 }
                             }
@@ -692,7 +692,7 @@ namespace NSFCalendarToICS.Controls
                             }
 
 
-                            if (_DocCalendar != null)
+                            if (_DocCalendar != null && Marshal.IsComObject(_DocCalendar))
                             {
                                 Marshal.ReleaseComObject(_DocCalendar);
                             }
@@ -740,7 +740,7 @@ namespace NSFCalendarToICS.Controls
 
 
                                         }
-                                        if (_DocCalendar != null)
+                                        if (_DocCalendar != null && Marshal.IsComObject(_DocCalendar))
                                         {
                                             Marshal.ReleaseComObject(_DocCalendar);
                                         }
@@ -843,12 +843,12 @@ namespace NSFCalendarToICS.Controls
 
             #endregion
 
-            if (_DocCalendar != null)
+            if (_DocCalendar != null && Marshal.IsComObject(_DocCalendar))
             {
                 Marshal.ReleaseComObject(_DocCalendar);
             }
             _DocCalendar = null;
-            if (_CalendarView != null)
+            if (_CalendarView != null && Marshal.IsComObject(_CalendarView))
             {
                 Marshal.ReleaseComObject(_CalendarView);
             }
@@ -889,9 +889,9 @@ namespace NSFCalendarToICS.Controls
                     m_filestreamwriter.WriteLine("Appunid,Subject");
                     m_boolfilecreated = true;
                 }
-                // Values are joined with a bare comma and are not quoted, so a subject that
-                // contains a comma spreads across extra columns.
-                m_filestreamwriter.WriteLine(Appunid + "," + subject);
+                // The subject is quoted as CSV does, with inner quotes doubled, so a subject that
+                // contains a comma stays in one column.
+                m_filestreamwriter.WriteLine(Appunid + ",\"" + ("" + subject).Replace("\"", "\"\"") + "\"");
                 m_filestreamwriter.Flush();  // brute force writing
                 m_filestreamwriter.Close();
             }
@@ -1755,7 +1755,7 @@ namespace NSFCalendarToICS.Controls
                     }
                     finally
                     {
-                        if (p_DocCalendar != null)
+                        if (p_DocCalendar != null && Marshal.IsComObject(p_DocCalendar))
                         {
                             Marshal.ReleaseComObject(p_DocCalendar);
                         }
@@ -1905,7 +1905,7 @@ namespace NSFCalendarToICS.Controls
 
                                     }
                                 }
-                                if (f_objNotesEmbAttachfile != null)
+                                if (f_objNotesEmbAttachfile != null && Marshal.IsComObject(f_objNotesEmbAttachfile))
                                 {
                                     Marshal.ReleaseComObject(f_objNotesEmbAttachfile);
                                 }
@@ -2500,9 +2500,9 @@ namespace NSFCalendarToICS.Controls
                                         strCategory = "CATEGORIES:" + p_objDataRow["Category"].ToString() + "\r\n";
                                     }
 
-                                    // A CATEGORIES line is written even when the category text is
-                                    // empty. strCategory is built but not used after this.
-                                    strAttendee = strAttendee + "CATEGORIES:" + p_objDataRow["Category"].ToString() + "\r\n";
+                                    // The CATEGORIES line is written only when there is category
+                                    // text.
+                                    strAttendee = strAttendee + strCategory;
                                 }
                                 catch (Exception ex)
                                 {
@@ -2872,7 +2872,7 @@ namespace NSFCalendarToICS.Controls
                 strAttendee = strAttendee + "TRANSP:OPAQUE\r\n";
                 // The UID is the ApptUNID. It is empty for entries that were exported from the
                 // list of entries without an ApptUNID.
-                strAttendee = strAttendee + "UID : " + p_objDataRow["ApptUNID"].ToString() + "\r\n";
+                strAttendee = strAttendee + "UID:" + p_objDataRow["ApptUNID"].ToString() + "\r\n";
                 if (!(p_objDataRow["BusyPriority"].ToString() == null || p_objDataRow["BusyPriority"].ToString() == ""))
                 {
                     try

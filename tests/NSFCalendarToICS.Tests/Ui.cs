@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -22,10 +23,27 @@ namespace NSFCalendarToICS.Tests
         public static readonly List<string> Captions = new List<string>();
         public static DialogResult Answer = DialogResult.OK;
 
+        /// <summary>
+        /// All windows live on one thread: the program's message loop, like Mono's, is bound to
+        /// the thread that first showed a window.
+        /// </summary>
+        private static readonly BlockingCollection<Action> s_uiWork = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() => { foreach (Action work in s_uiWork.GetConsumingEnumerable()) work(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>
+        /// Opens the main window as Program does, hands it to body, then closes it.
+        /// </summary>
         public static void Run(Action<FrmMain> body)
         {
             Exception failure = null;
-            Thread thread = new Thread(() =>
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            s_uiWork.Add(() =>
             {
                 Alerts.Clear();
                 Captions.Clear();
@@ -46,11 +64,10 @@ namespace NSFCalendarToICS.Tests
                 {
                     Util.Responder = null;
                     form.Dispose();
+                    done.Set();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            done.Wait();
             if (failure != null)
             {
                 throw new Exception(failure.Message, failure);
