@@ -28,7 +28,7 @@ namespace NSFCalendarToICS.Tests
                     Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "W"), Item("RepeatInterval", "text", "1"), Item("RepeatAdjust", "text", "1", "3"),
                     Item("RepeatInstanceDates", "datetime", "2026-03-09T10:00:00", "2026-03-11T10:00:00"),
                     "<item name=\"$FILE\"><file name=\"agenda.txt\">QWdlbmRhCg==</file></item>"),
-                Document("B2", Item("Subject", "text", "Planning, moved")),
+                Document("B2", Item("Subject", "text", "Planning, &quot;moved&quot;")),
                 Document(null, Item("Subject", "text", "Call")));
             Run(form =>
             {
@@ -56,7 +56,7 @@ namespace NSFCalendarToICS.Tests
                 Assert.Contains("\r\nUID:B2\r\n", planning);
                 Assert.Contains("\r\nATTACH;ENCODING=BASE64;VALUE=BINARY;X-FILENAME=\"agenda.txt\":QWdlbmRhCg==\r\n", planning);
                 Assert.Contains("\r\nUID:\r\n", ReadIcs(destination, "Call"));
-                Assert.Equal(new[] { "Duplicate Calendar Entries", "Appunid,Subject", "B2,\"Planning, moved\"" }, File.ReadAllLines(Path.Combine(destination, "Migration.csv")));
+                Assert.Equal(new[] { "Duplicate Calendar Entries", "Appunid,Subject", "B2,\"Planning, \"\"moved\"\"\"" }, File.ReadAllLines(Path.Combine(destination, "Migration.csv")));
 
                 Assert.Equal("Call.ics", Find<Label>(form, "lblDisplayFileName").Text);
                 Assert.Equal("3", Find<Label>(form, "lblDisplayICScnt").Text);
@@ -64,6 +64,54 @@ namespace NSFCalendarToICS.Tests
                 Assert.Equal("Migration Done Successfully.", Alerts.Last());
                 Assert.True(form.Menu_Home.Enabled && form.helpToolStripMenuItem.Enabled && form.buyOnline.Enabled);
                 Assert.False(Directory.Exists(Path.Combine(Application.StartupPath, "calendar")));
+            });
+        }
+
+        [Fact]
+        public void RepeatRuleAndBusyStatusFollowTheirItems()
+        {
+            string nsf = WriteDatabase(
+                Document("D2", Item("Subject", "text", "D2"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "D"), Item("RepeatInterval", "text", "2"),
+                    Item("RepeatInstanceDates", "datetime", "2026-03-09T10:00:00", "2026-03-11T10:00:00", "2026-03-13T10:00:00"), Item("$BusyPriority", "text", "1")),
+                Document("D", Item("Subject", "text", "D"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "D"), Item("RepeatFor", "number", "5"),
+                    Item("$BusyPriority", "text", "2")),
+                Document("MPn", Item("Subject", "text", "MPn"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "MP"), Item("RepeatInterval", "text", "1"),
+                    Item("RepeatAdjust", "text", "2.3")),
+                Document("MPd", Item("Subject", "text", "MPd"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "MP"), Item("RepeatInterval", "text", "1"),
+                    Item("RepeatAdjust", "text", "15")),
+                Document("YD", Item("Subject", "text", "YD"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "YD"), Item("RepeatInterval", "text", "1")),
+                Document("None", Item("Subject", "text", "None"), Item("RepeatUnit", "text", "D")));
+            Run(form =>
+            {
+                string destination = Export(form, nsf);
+
+                Assert.Contains("\r\nRRULE:FREQ=DAILY;INTERVAL=2;COUNT=3\r\n", ReadIcs(destination, "D2"));
+                Assert.Contains("\r\nX-MICROSOFT-CDO-BUSYSTATUS:BUSY\r\n", ReadIcs(destination, "D2"));
+                Assert.Contains("\r\nRRULE:FREQ=DAILY;INTERVAL=1;COUNT=5\r\n", ReadIcs(destination, "D"));
+                Assert.Contains("\r\nX-MICROSOFT-CDO-BUSYSTATUS:FREE\r\n", ReadIcs(destination, "D"));
+                Assert.Contains("\r\nRRULE:FREQ=MONTHLY;INTERVAL=1;COUNT=1;BYDAY=WE;BYSETPOS=2\r\n", ReadIcs(destination, "MPn"));
+                Assert.Contains("\r\nRRULE:FREQ=MONTHLY;INTERVAL=1;COUNT=1;BYMONTHDAY=15\r\n", ReadIcs(destination, "MPd"));
+                Assert.Contains("\r\nRRULE:FREQ=YEARLY;COUNT=1;INTERVAL=1\r\n", ReadIcs(destination, "YD"));
+                Assert.DoesNotContain("RRULE", ReadIcs(destination, "None"));
+                Assert.DoesNotContain("BUSYSTATUS", ReadIcs(destination, "None"));
+            });
+        }
+
+        [Fact]
+        public void RepeatedSubjectsAndAttachmentNamesAreKeptApart()
+        {
+            string nsf = WriteDatabase(
+                Document("S1", Item("Subject", "text", "Standup")),
+                Document("S2", Item("Subject", "text", "Standup"),
+                    "<item name=\"$FILE\"><file name=\"a,report.txt\">Zmlyc3Q=</file><file name=\"b,report.txt\">c2Vjb25k</file></item>"));
+            Run(form =>
+            {
+                string destination = Export(form, nsf);
+
+                Assert.Contains("\r\nUID:S1\r\n", ReadIcs(destination, "Standup"));
+                string second = ReadIcs(destination, "Standup1");
+                Assert.Contains("\r\nUID:S2\r\n", second);
+                Assert.Contains("X-FILENAME=\"report.txt\":Zmlyc3Q=\r\nATTACH;ENCODING=BASE64;VALUE=BINARY;X-FILENAME=\"report.txt\":c2Vjb25k\r\n", second);
             });
         }
 
