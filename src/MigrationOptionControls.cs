@@ -1979,8 +1979,8 @@ namespace NSFCalendarToICS.Controls
         }
         /// <summary>
         /// Looks up a zone by its registry key name, such as "India Standard Time", which is
-        /// compared exactly and case-sensitively. When no zone matches, it returns a default struct
-        /// whose offset name is null, so the TZOFFSET lines come out empty.
+        /// compared whatever its case, as registry key names are. When no zone matches, it returns
+        /// a default struct whose offset name is null, so the TZOFFSET lines come out empty.
         /// </summary>
         public StructTimeZone timezoneConversion(string timezonename)
         {
@@ -1991,7 +1991,7 @@ namespace NSFCalendarToICS.Controls
                 {
                     try
                     {
-                        if (timezonerow.f_strstandardname.Equals(timezonename))
+                        if (timezonerow.f_strstandardname.Equals(timezonename, StringComparison.OrdinalIgnoreCase))
                         {
 
                             return timezonerow;
@@ -2144,8 +2144,8 @@ namespace NSFCalendarToICS.Controls
                 int    day  = Date.Day;
                 int    hour =Time.Hour;
                 int    mins =Time.Minute   ;
-                int    milliseconds=Time.Millisecond ;
-             temptime=new      DateTime(year,month,day,hour,mins,milliseconds );
+                int    seconds=Time.Second ;
+             temptime=new      DateTime(year,month,day,hour,mins,seconds );
 
 
 
@@ -2315,12 +2315,12 @@ namespace NSFCalendarToICS.Controls
 
                             if (endtimezonename.Contains("Standard Time"))
                             {
-                                tempstructtimezone = timezoneConversion(starttimezonename);
+                                tempstructtimezone = timezoneConversion(endtimezonename);
                                 offsetendtimezonename = tempstructtimezone.f_strofsetname;
                             }
                             else
                             {
-                                tempstructtimezone = timezoneConversion(starttimezonename + " Standard Time");
+                                tempstructtimezone = timezoneConversion(endtimezonename + " Standard Time");
                                 offsetendtimezonename = tempstructtimezone.f_strofsetname;
                             }
                         }
