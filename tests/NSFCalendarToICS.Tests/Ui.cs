@@ -101,6 +101,7 @@ namespace NSFCalendarToICS.Tests
         /// </summary>
         public static void ClickAndAnswerDialog(FrmMain form, string button, Action<Form> answer)
         {
+            Exception failure = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
@@ -108,12 +109,24 @@ namespace NSFCalendarToICS.Tests
                 if (dialog != null)
                 {
                     timer.Stop();
-                    answer(dialog);
+                    try
+                    {
+                        answer(dialog);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                        dialog.Close();
+                    }
                 }
             };
             timer.Start();
             Click(form, button);
             timer.Dispose();
+            if (failure != null)
+            {
+                throw failure;
+            }
         }
 
         public static void PickFile(FrmMain form, string path)
