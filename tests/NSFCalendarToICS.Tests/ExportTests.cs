@@ -137,9 +137,7 @@ namespace NSFCalendarToICS.Tests
             string destination = NewFolder();
             Run(form =>
             {
-                PickFile(form, nsf);
-                PickFolder(form, destination);
-                Click(form, "btnExport");
+                StartExport(form, nsf, destination);
 
                 Assert.Equal("Nsf File is Corrupted or Encrypted.", Alerts.Last());
                 Assert.Empty(Directory.GetFileSystemEntries(destination));
@@ -159,9 +157,7 @@ namespace NSFCalendarToICS.Tests
             {
                 Run(form =>
                 {
-                    PickFile(form, nsf);
-                    PickFolder(form, destination);
-                    Click(form, "btnExport");
+                    StartExport(form, nsf, destination);
 
                     Assert.Equal("Lotus Notes is not properly Configured/Installed.", Alerts.Last());
                     Assert.Empty(Directory.GetFileSystemEntries(destination));

@@ -24,8 +24,8 @@ namespace NSFCalendarToICS.Tests
         public static DialogResult Answer = DialogResult.OK;
 
         /// <summary>
-        /// All windows live on one thread: the program's message loop, like Mono's, is bound to
-        /// the thread that first showed a window.
+        /// All windows live on one thread: Mono's WinForms synchronization context, through which
+        /// the export's worker reports back, stays bound to the thread that first made a window.
         /// </summary>
         private static readonly BlockingCollection<Action> s_uiWork = new BlockingCollection<Action>();
 
@@ -172,11 +172,16 @@ namespace NSFCalendarToICS.Tests
         public static string Export(FrmMain form, string nsf)
         {
             string destination = NewFolder();
+            StartExport(form, nsf, destination);
+            PumpUntil(() => Alerts.Contains("Migration Done Successfully."));
+            return destination;
+        }
+
+        public static void StartExport(FrmMain form, string nsf, string destination)
+        {
             PickFile(form, nsf);
             PickFolder(form, destination);
             Click(form, "btnExport");
-            PumpUntil(() => Alerts.Contains("Migration Done Successfully."));
-            return destination;
         }
 
         public static string NewFolder()
