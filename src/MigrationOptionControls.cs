@@ -571,35 +571,21 @@ namespace NSFCalendarToICS.Controls
                 if (_lotesNotesSession == null)
                 {
                     m_objLogFile.Error("[MigrationOptionControls Class] -> The Server Session is null.");
+                    restoreControls();
                 }
                 #endregion
                 else
                 {
 
                     #region Reading The Source LotusNSF File
-                    // When the database cannot be opened, the menus are restored here, because
-                    // RunWorkerCompleted never runs to do it.
+                    // When the database cannot be opened, the menus and Browse buttons are
+                    // restored here, because RunWorkerCompleted never runs to do it.
                     _serverDatabase = _lotesNotesSession.GetDatabase("", m_strNSFPath, false);
                     if (_serverDatabase == null)
                     {
                         m_objLogFile.Error("[MigrationOptionControls Class] -> The Server Database object is null.");
                         PrinoVex.Gadgets.Util.ShowAlert("PrinoVex", "PrinoVex Lotus Calendar To ICS v1.0.0.0", "Nsf File is Corrupted or Encrypted.", PrinoVex.Gadgets.Choice.OK, PrinoVex.Gadgets.IconType.INFORMATION);
-                        objMainForm.Menu_Home.Enabled = true;
-                        objMainForm.menu_Open.Enabled = true;
-                        btnExport.Enabled = false;
-                        btnCancel.Enabled = true;
-                        objMainForm.filToolStripMenuItem.Enabled = true;
-                        
-                        objMainForm.Menu_Help.Enabled = true;
-                        objMainForm.Menu_Exit.Enabled = true;
-                        objMainForm.Menu_ContactSupport.Enabled = true;
-                        objMainForm.helpContentsToolStripMenuItem.Enabled = true;
-                        objMainForm.helpToolStripMenuItem.Enabled = true;
-
-                        if (!PrinoVex.Gadgets.Util.IsFullVersion())
-                        {
-                            objMainForm.buyOnline.Enabled = true;
-                        }
+                        restoreControls();
                         return;
                     }
 
@@ -629,6 +615,35 @@ namespace NSFCalendarToICS.Controls
             {
                 m_objLogFile.Error("MigrationOptionControls ->  StartConversion() : " + excpt.Message);
                 m_objLogFile.Error("Stack Strace : " + excpt.StackTrace);
+                PrinoVex.Gadgets.Util.ShowAlert("PrinoVex", "PrinoVex Lotus Calendar To ICS v1.0.0.0", excpt.Message, PrinoVex.Gadgets.Choice.OK, PrinoVex.Gadgets.IconType.ERROR);
+                restoreControls();
+            }
+        }
+        #endregion
+
+        #region Restore Controls
+
+        /// <summary>
+        /// Re-enables what btnExport_Click disabled when the export cannot start, so that another
+        /// file or folder can be chosen.
+        /// </summary>
+        private void restoreControls()
+        {
+            objMainForm.Menu_Home.Enabled = true;
+            objMainForm.menu_Open.Enabled = true;
+            btnExport.Enabled = false;
+            btnBrowseDetn.Enabled = true;
+            btnBrowser.Enabled = true;
+            btnCancel.Enabled = true;
+            objMainForm.filToolStripMenuItem.Enabled = true;
+            objMainForm.Menu_Help.Enabled = true;
+            objMainForm.Menu_Exit.Enabled = true;
+            objMainForm.Menu_ContactSupport.Enabled = true;
+            objMainForm.helpContentsToolStripMenuItem.Enabled = true;
+            objMainForm.helpToolStripMenuItem.Enabled = true;
+            if (!PrinoVex.Gadgets.Util.IsFullVersion())
+            {
+                objMainForm.buyOnline.Enabled = true;
             }
         }
         #endregion
@@ -735,7 +750,9 @@ namespace NSFCalendarToICS.Controls
                                                 // deduplicated, so each one is kept by its NoteID
                                                 // and exported separately.
                                                 m_objIdCALEntries.Add(_DocCalendar.NoteID);
+                                                NotesDocument noUnidCalDoc = _DocCalendar;
                                                 _DocCalendar = _serverDatabase.GetDocumentByID(_DocCalendar.NoteID);
+                                                if (Marshal.IsComObject(noUnidCalDoc)) Marshal.ReleaseComObject(noUnidCalDoc);
                                             }
 
 
@@ -2732,9 +2749,10 @@ namespace NSFCalendarToICS.Controls
                                             }
                                         }
                                         strAttendee = strAttendee.TrimEnd(',');
-                                        strAttendee = strAttendee + ";WKST=SU" + "\r\n";
+                                        strAttendee = strAttendee + ";WKST=SU";
 
                                     }
+                                    strAttendee = strAttendee + "\r\n";
                                     break;
 
                                 case "MP":
@@ -3037,7 +3055,7 @@ namespace NSFCalendarToICS.Controls
         #region btnExport_Click
         /// <summary>
         /// Both the NSF path and the destination folder must be chosen before export. The menus
-        /// stay disabled until the worker completes.
+        /// stay disabled until the worker completes, or until the export fails to start.
         /// </summary>
         private void btnExport_Click(object sender, EventArgs e)
         {

@@ -80,6 +80,7 @@ namespace NSFCalendarToICS.Tests
                 Document("MPd", Item("Subject", "text", "MPd"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "MP"), Item("RepeatInterval", "text", "1"),
                     Item("RepeatAdjust", "text", "15")),
                 Document("YD", Item("Subject", "text", "YD"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "YD"), Item("RepeatInterval", "text", "1")),
+                Document("W", Item("Subject", "text", "W"), Item("Repeats", "text", "1"), Item("RepeatUnit", "text", "W"), Item("RepeatInterval", "text", "1")),
                 Document("None", Item("Subject", "text", "None"), Item("RepeatUnit", "text", "D")));
             Run(form =>
             {
@@ -92,6 +93,7 @@ namespace NSFCalendarToICS.Tests
                 Assert.Contains("\r\nRRULE:FREQ=MONTHLY;INTERVAL=1;COUNT=1;BYDAY=WE;BYSETPOS=2\r\n", ReadIcs(destination, "MPn"));
                 Assert.Contains("\r\nRRULE:FREQ=MONTHLY;INTERVAL=1;COUNT=1;BYMONTHDAY=15\r\n", ReadIcs(destination, "MPd"));
                 Assert.Contains("\r\nRRULE:FREQ=YEARLY;COUNT=1;INTERVAL=1\r\n", ReadIcs(destination, "YD"));
+                Assert.Contains("\r\nRRULE:FREQ=WEEKLY;INTERVAL=1;COUNT=1\r\nSUMMARY", ReadIcs(destination, "W"));
                 Assert.DoesNotContain("RRULE", ReadIcs(destination, "None"));
                 Assert.DoesNotContain("BUSYSTATUS", ReadIcs(destination, "None"));
             });
@@ -144,6 +146,30 @@ namespace NSFCalendarToICS.Tests
                 Assert.True(form.Menu_Home.Enabled && form.menu_Open.Enabled && form.filToolStripMenuItem.Enabled && form.Menu_Exit.Enabled);
                 Assert.True(form.helpToolStripMenuItem.Enabled && form.Menu_Help.Enabled && form.Menu_ContactSupport.Enabled && form.buyOnline.Enabled);
             });
+        }
+
+        [Fact]
+        public void AttachmentFolderThatCannotBeMadeIsReportedAndWritesNothing()
+        {
+            string nsf = WriteDatabase(Document("A1", Item("Subject", "text", "Holiday")));
+            string blocker = Path.Combine(Application.StartupPath, "calendar");
+            string destination = NewFolder();
+            File.WriteAllText(blocker, "");
+            try
+            {
+                Run(form =>
+                {
+                    StartExport(form, nsf, destination);
+
+                    Assert.Contains(blocker, Alerts.Last());
+                    Assert.Empty(Directory.GetFileSystemEntries(destination));
+                    Assert.True(form.Menu_Home.Enabled && form.helpToolStripMenuItem.Enabled && Find<Button>(form, "btnBrowser").Enabled && Find<Button>(form, "btnBrowseDetn").Enabled);
+                });
+            }
+            finally
+            {
+                File.Delete(blocker);
+            }
         }
 
         [Fact]
