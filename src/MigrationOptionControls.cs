@@ -49,7 +49,7 @@ namespace NSFCalendarToICS.Controls
 
         #region Variable Declaration
 
-        private NotesSession _lotesNotesSession;
+        private NotesSession _lotusNotesSession;
         private NotesDatabase _serverDatabase;
         public NotesView _CalendarView;
         public NotesDocument _DocCalendar;
@@ -482,30 +482,30 @@ namespace NSFCalendarToICS.Controls
             {
                 Assembly objAssembly = null;
                 m_objLogFile.Error(" -> Lotus Notes Ver :: " + m_strLotusNotesVer);
-                string listviewpath = null;
+                string assemblyPath = null;
                 switch (m_strLotusNotesVer)
                 {
                     case "Lotus.NotesSession.6.5":
-                        listviewpath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\6.5\Interop.Domino.dll");
-                        objAssembly = Assembly.LoadFrom(listviewpath);
+                        assemblyPath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\6.5\Interop.Domino.dll");
+                        objAssembly = Assembly.LoadFrom(assemblyPath);
                         break;
                     case "Lotus.NotesSession.6.53":
-                        listviewpath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\6.53\Interop.Domino.dll");
-                        objAssembly = Assembly.LoadFrom(listviewpath);
+                        assemblyPath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\6.53\Interop.Domino.dll");
+                        objAssembly = Assembly.LoadFrom(assemblyPath);
                         break;
                     case "Lotus.NotesSession.7.0":
-                        listviewpath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\7.0\Interop.Domino.dll");
-                        objAssembly = Assembly.LoadFrom(listviewpath);
+                        assemblyPath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\7.0\Interop.Domino.dll");
+                        objAssembly = Assembly.LoadFrom(assemblyPath);
                         break;
                     default:
-                        listviewpath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\Default\Interop.Domino.dll");
-                        objAssembly = Assembly.LoadFrom(listviewpath);
+                        assemblyPath = System.IO.Path.Combine(Application.StartupPath, @"Assembly\Default\Interop.Domino.dll");
+                        objAssembly = Assembly.LoadFrom(assemblyPath);
                         break;
                 }
-                System.Type[] c = objAssembly.GetTypes();
+                System.Type[] types = objAssembly.GetTypes();
 
                 Type objSessionType = null;
-                foreach (Type type in c)
+                foreach (Type type in types)
                 {
                     if (type.Name == "NotesSessionClass")
                     {
@@ -515,8 +515,8 @@ namespace NSFCalendarToICS.Controls
                 }
                 // The type is found by its name rather than referenced directly, so the same code
                 // works with whichever interop version was loaded.
-                _lotesNotesSession = (NotesSession)Activator.CreateInstance(objSessionType);
-                _lotesNotesSession.Initialize(null);
+                _lotusNotesSession = (NotesSession)Activator.CreateInstance(objSessionType);
+                _lotusNotesSession.Initialize(null);
                 m_unableToLoadAss = false;
             }
             catch (Exception ex)
@@ -568,7 +568,7 @@ namespace NSFCalendarToICS.Controls
             {
 
                 #region Checking for the Lotus Path
-                if (_lotesNotesSession == null)
+                if (_lotusNotesSession == null)
                 {
                     m_objLogFile.Error("[MigrationOptionControls Class] -> The Server Session is null.");
                     restoreControls();
@@ -580,7 +580,7 @@ namespace NSFCalendarToICS.Controls
                     #region Reading The Source LotusNSF File
                     // When the database cannot be opened, the menus and Browse buttons are
                     // restored here, because RunWorkerCompleted never runs to do it.
-                    _serverDatabase = _lotesNotesSession.GetDatabase("", m_strNSFPath, false);
+                    _serverDatabase = _lotusNotesSession.GetDatabase("", m_strNSFPath, false);
                     if (_serverDatabase == null)
                     {
                         m_objLogFile.Error("[MigrationOptionControls Class] -> The Server Database object is null.");
