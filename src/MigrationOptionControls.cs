@@ -663,8 +663,7 @@ namespace NSFCalendarToICS.Controls
                 getAllTimeZones();
 
                 #region Migrate Calendar
-                string strCalFolderTitle = "Calendar";
-                string strCalAttachment = null;
+                string strApptUNID = null;
                 _CalendarView = _serverDatabase.GetView("($Meetings)");
                 if (_CalendarView != null)
                 {
@@ -674,11 +673,11 @@ namespace NSFCalendarToICS.Controls
                     {
                         int count = 0;
                         int len = 0;
-                        ArrayList dets = null;
+                        ArrayList noteIds = null;
                         if (_CalendarView.AllEntries.Count > 0)
                         {
                             count = _CalendarView.AllEntries.Count;
-                            dets = new ArrayList();
+                            noteIds = new ArrayList();
                             try
                             {
                                 // At most AllEntries.Count IDs are collected. The loop also stops
@@ -686,7 +685,7 @@ namespace NSFCalendarToICS.Controls
                                 while (len < count)
                                 {
 
-                                    dets.Add(_DocCalendar.NoteID);
+                                    noteIds.Add(_DocCalendar.NoteID);
                                     // The current document has to stay alive until GetNextDocument
                                     // has used it, so it is released only after the cursor has
                                     // moved on.
@@ -720,11 +719,11 @@ namespace NSFCalendarToICS.Controls
                                 // document seen for an ApptUNID is kept, and every later one with
                                 // the same ApptUNID is counted as a duplicate and written to the
                                 // CSV.
-                                for (int ix = 0; ix < dets.Count; ix++)
+                                for (int ix = 0; ix < noteIds.Count; ix++)
                                 {
                                     try
                                     {
-                                        _DocCalendar = _serverDatabase.GetDocumentByID(dets[ix].ToString());
+                                        _DocCalendar = _serverDatabase.GetDocumentByID(noteIds[ix].ToString());
                                         if (_DocCalendar != null)
                                         {
                                             string temp_ApptUNID = readCalendarAttribute(_DocCalendar, "ApptUNID");
@@ -787,13 +786,13 @@ namespace NSFCalendarToICS.Controls
                                             return;
                                         }
                                     }
-                                    strCalAttachment = m_objRealCalEntries[j].ToString();
-                                    if (!string.IsNullOrEmpty(strCalAttachment))
+                                    strApptUNID = m_objRealCalEntries[j].ToString();
+                                    if (!string.IsNullOrEmpty(strApptUNID))
                                     {
                                         // When the stored ApptUNID is empty, this document is not
                                         // refreshed, so the check below sees whatever _DocCalendar
                                         // still holds.
-                                        _DocCalendar = _serverDatabase.GetDocumentByUNID(m_objRealCalEntries[j].ToString());
+                                        _DocCalendar = _serverDatabase.GetDocumentByUNID(strApptUNID);
                                     }
                                     if (_DocCalendar != null)
                                     {
