@@ -1023,10 +1023,10 @@ namespace NSFCalendarToICS.Controls
             string l_strAttachmentPath = m_strAttachmentPath;
 
             #region Variables
-            DateTime dtCalendarDateTime = DateTime.MinValue;
-            DateTime dtCalegndarDateTime = DateTime.MinValue;
-            DateTime dtRepeatDates = DateTime.MinValue;
-            DateTime dtRepeatInstanceDates = DateTime.MinValue;
+            DateTime dtCalendarEndDateTime = DateTime.MinValue;
+            DateTime dtCalendarStartDateTime = DateTime.MinValue;
+            DateTime dtRepeatInstStartDateTime = DateTime.MinValue;
+            DateTime dtRepeatInstEndDateTime = DateTime.MinValue;
             DateTime dtCalRepeatUntil = DateTime.MinValue;
             #endregion
             #region Add Calendar
@@ -1037,7 +1037,7 @@ namespace NSFCalendarToICS.Controls
                         if (p_DocCalendar.GetItemValue("Form")[0].ToString() == "Appointment" ||
                             p_DocCalendar.GetItemValue("Form")[0].ToString() == "Notice")
                         {
-                            string test = readCalendarAttribute(p_DocCalendar, "NOTICETYPE");
+                            string l_strNoticeType = readCalendarAttribute(p_DocCalendar, "NOTICETYPE");
                             string l_strCalBody = readCalendarAttribute(p_DocCalendar, "Body");
                             string l_strCalBodyFormat = "Plain Text";
                             string l_strCalAppTypevar = readCalendarAttribute(p_DocCalendar, "AppointmentType");
@@ -1088,10 +1088,10 @@ namespace NSFCalendarToICS.Controls
                             string l_strPublicAccess = readCalendarAttribute(p_DocCalendar, "$PublicAccess");
                             string l_strBusyPriority = readCalendarAttribute(p_DocCalendar, "$BusyPriority");
                             string l_strSubject = readCalendarAttribute(p_DocCalendar, "Subject");
-                            string f_objNotesAttach = readCalendarAttribute(p_DocCalendar, "ConferenceCallInfo");
-                            string f_objNotesAttachFile = readCalendarAttribute(p_DocCalendar, "dispAlarms");
-                            string f_DevNotesEmbeddedAttach = readCalendarAttribute(p_DocCalendar, "dispAlarmsRd");
-                            string ConferenceCallInfo = readCalendarAttribute(p_DocCalendar, "dispAppointmentType");
+                            string l_strConferenceCallInfo = readCalendarAttribute(p_DocCalendar, "ConferenceCallInfo");
+                            string l_strDispAlarms = readCalendarAttribute(p_DocCalendar, "dispAlarms");
+                            string l_strDispAlarmsRd = readCalendarAttribute(p_DocCalendar, "dispAlarmsRd");
+                            string l_strDispAppointmentType = readCalendarAttribute(p_DocCalendar, "dispAppointmentType");
 
                             string l_strCalDispDuration = readCalendarAttribute(p_DocCalendar, "DispDuration");
                             string l_strCalDispDuration1 = readCalendarAttribute(p_DocCalendar, "dispDuration_1");
@@ -1310,18 +1310,17 @@ namespace NSFCalendarToICS.Controls
                             {
                                 if (!string.IsNullOrEmpty(p_DocCalendar.GetItemValue("CalendarDateTime")[0].ToString()))
                                 {
-                                    dtCalegndarDateTime = (DateTime)p_DocCalendar.GetItemValue("CalendarDateTime")[0];
-                                    dtCalegndarDateTime.ToString();
+                                    dtCalendarStartDateTime = (DateTime)p_DocCalendar.GetItemValue("CalendarDateTime")[0];
 
 
                                 }
                                 else if (p_DocCalendar.GetItemValue("CalendarDateTime")[0].ToString() == null)
                                 {
-                                    dtCalegndarDateTime = DateTime.MinValue;
+                                    dtCalendarStartDateTime = DateTime.MinValue;
                                 }
                                 else
                                 {
-                                    dtCalegndarDateTime = DateTime.MinValue;
+                                    dtCalendarStartDateTime = DateTime.MinValue;
                                 }
                             }
                             // Index 0 of CalendarDateTime gives the first occurrence and the last
@@ -1333,15 +1332,15 @@ namespace NSFCalendarToICS.Controls
                             {
                                 if (!string.IsNullOrEmpty(p_DocCalendar.GetItemValue("CalendarDateTime")[iCalCalenderDateTime].ToString()))
                                 {
-                                    dtCalendarDateTime = (DateTime)p_DocCalendar.GetItemValue("CalendarDateTime")[iCalCalenderDateTime];
+                                    dtCalendarEndDateTime = (DateTime)p_DocCalendar.GetItemValue("CalendarDateTime")[iCalCalenderDateTime];
                                 }
                                 else if (p_DocCalendar.GetItemValue("CalendarDateTime")[iCalCalenderDateTime].ToString() == null)
                                 {
-                                    dtCalendarDateTime = DateTime.MinValue;
+                                    dtCalendarEndDateTime = DateTime.MinValue;
                                 }
                                 else
                                 {
-                                    dtCalendarDateTime = DateTime.MinValue;
+                                    dtCalendarEndDateTime = DateTime.MinValue;
                                 }
                             }
 
@@ -1350,15 +1349,15 @@ namespace NSFCalendarToICS.Controls
                             {
                                 if (!string.IsNullOrEmpty(p_DocCalendar.GetItemValue("RepeatInstanceDates")[0].ToString()))
                                 {
-                                    dtRepeatDates = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[0];
+                                    dtRepeatInstStartDateTime = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[0];
                                 }
                                 else if (p_DocCalendar.GetItemValue("RepeatInstanceDates")[0].ToString() == null)
                                 {
-                                    dtRepeatDates = DateTime.MinValue;
+                                    dtRepeatInstStartDateTime = DateTime.MinValue;
                                 }
                                 else
                                 {
-                                    dtRepeatDates = DateTime.MinValue;
+                                    dtRepeatInstStartDateTime = DateTime.MinValue;
                                 }
                             }
                             iCalRepeatInstanceDates = p_DocCalendar.GetItemValue("RepeatInstanceDates").Length;
@@ -1367,15 +1366,15 @@ namespace NSFCalendarToICS.Controls
                             {
                                 if (!string.IsNullOrEmpty(p_DocCalendar.GetItemValue("RepeatInstanceDates")[iCalRepeatInstanceDates].ToString()))
                                 {
-                                    dtRepeatInstanceDates = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[iCalRepeatInstanceDates];
+                                    dtRepeatInstEndDateTime = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[iCalRepeatInstanceDates];
                                 }
                                 else if (p_DocCalendar.GetItemValue("RepeatInstanceDates")[iCalRepeatInstanceDates].ToString() == null)
                                 {
-                                    dtRepeatInstanceDates = DateTime.MinValue;
+                                    dtRepeatInstEndDateTime = DateTime.MinValue;
                                 }
                                 else
                                 {
-                                    dtRepeatInstanceDates = DateTime.MinValue;
+                                    dtRepeatInstEndDateTime = DateTime.MinValue;
                                 }
                             }
 
@@ -1532,8 +1531,8 @@ namespace NSFCalendarToICS.Controls
 
                             }
                             string strRepeats = "";
-                            DateTime strRepeatDateTimeVal = DateTime.MinValue;
-                            DateTime strDateTimeVal = DateTime.MinValue;
+                            DateTime dtRepeatDateTimeVal = DateTime.MinValue;
+                            DateTime dtDateTimeVal = DateTime.MinValue;
                             // The recurrence dates are joined with ',' using DateTime.ToString(),
                             // so their format follows the current culture. When
                             // RepeatInstanceDates gives nothing, RepeatDates is used.
@@ -1543,13 +1542,13 @@ namespace NSFCalendarToICS.Controls
                                 {
                                     if (!string.IsNullOrEmpty(p_DocCalendar.GetItemValue("RepeatInstanceDates")[0].ToString()))
                                     {
-                                        strRepeatDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[0];
+                                        dtRepeatDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[0];
                                         for (int i = 0; i < p_DocCalendar.GetItemValue("RepeatInstanceDates").Length; i++)
                                         {
-                                            strDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[i];
-                                            if (strDateTimeVal != DateTime.MinValue)
+                                            dtDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatInstanceDates")[i];
+                                            if (dtDateTimeVal != DateTime.MinValue)
                                             {
-                                                strRepeats = strRepeats + strDateTimeVal.ToString() + ",";
+                                                strRepeats = strRepeats + dtDateTimeVal.ToString() + ",";
                                             }
                                         }
                                         if (strRepeats != null && strRepeats != "")
@@ -1579,13 +1578,13 @@ namespace NSFCalendarToICS.Controls
                                     {
                                         if (!string.IsNullOrEmpty(p_DocCalendar.GetItemValue("RepeatDates")[0].ToString()))
                                         {
-                                            strRepeatDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatDates")[0];
+                                            dtRepeatDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatDates")[0];
                                             for (int i = 0; i < p_DocCalendar.GetItemValue("RepeatDates").Length; i++)
                                             {
-                                                strDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatDates")[i];
-                                                if (strDateTimeVal != DateTime.MinValue)
+                                                dtDateTimeVal = (DateTime)p_DocCalendar.GetItemValue("RepeatDates")[i];
+                                                if (dtDateTimeVal != DateTime.MinValue)
                                                 {
-                                                    strRepeats = strRepeats + strDateTimeVal.ToString() + ",";
+                                                    strRepeats = strRepeats + dtDateTimeVal.ToString() + ",";
                                                 }
                                             }
                                             if (strRepeats != null && strRepeats != "")
@@ -1665,8 +1664,8 @@ namespace NSFCalendarToICS.Controls
                             DataTable objDataTable = createCalendarTable();
 
                             // The values must follow the column order of createCalendarTable. The
-                            // literal "False" fills the RepeatWeekends... no, it fills the SendTo
-                            // column, and both folder columns receive "Calendar".
+                            // literal "False" fills the SendTo column, and both folder columns
+                            // receive "Calendar".
                             objDataTable.Rows.Add(new object[] {0,l_strCalDeliveryPriority,l_strCalAttachmentsFold,
                             l_strCalAttachmentsFold,
                             l_strCalAppTypevar,
@@ -1730,10 +1729,10 @@ namespace NSFCalendarToICS.Controls
                             "False",
                             l_strCalAttachments,
                             dtCalLastDate,
-                            dtCalegndarDateTime,
-                            dtCalendarDateTime,
-                            dtRepeatDates,
-                            dtRepeatInstanceDates,
+                            dtCalendarStartDateTime,
+                            dtCalendarEndDateTime,
+                            dtRepeatInstStartDateTime,
+                            dtRepeatInstEndDateTime,
                             l_strCalAlarmSet,
                             l_intCalAlarmOffset,
                             l_strCategory,
