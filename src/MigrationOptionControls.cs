@@ -1963,7 +1963,6 @@ namespace NSFCalendarToICS.Controls
             #region windows timezones
             try
             {
-                int i = 0;
                 // If this key cannot be opened, GetSubKeyNames throws, the exception is only
                 // logged at debug level, and the zone list stays empty.
                 using (RegistryKey timezoneskey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Time Zones"))
@@ -1974,14 +1973,11 @@ namespace NSFCalendarToICS.Controls
 
                         using (RegistryKey timezonekey = timezoneskey.OpenSubKey(timezonename))
                         {
-                            string displayname = (string)timezonekey.GetValue("Display");
-
-                            temptimezone.f_strdisplayname = displayname;
+                            temptimezone.f_strdisplayname = (string)timezonekey.GetValue("Display");
 
                             temptimezone.f_strstandardname = timezonename;
                             temptimezone.getoffset();
                             f_arylst.Add(temptimezone);
-                            i++;
                         }
                     }
                 }
@@ -2055,23 +2051,21 @@ namespace NSFCalendarToICS.Controls
                     {
                         if (f_strdisplayname.Contains("+") || f_strdisplayname.Contains("-"))
                         {
-                            string[] splitarray;
-                            char[] charsplitarray = { '+', '-' };
+                            string[] displayParts;
+                            char[] signChars = { '+', '-' };
                             int f_intsignindex;
                             string[] bracketremove = { "(","GMT", ")" };
 
                             //remove bracket values
 
-                            splitarray = f_strdisplayname.Split(bracketremove, StringSplitOptions.RemoveEmptyEntries);
+                            displayParts = f_strdisplayname.Split(bracketremove, StringSplitOptions.RemoveEmptyEntries);
                             // This first value is temporary. It is overwritten further down once
                             // the hours and minutes have been split out.
-                            f_strofsetname = splitarray[0].ToString();
-
-                            int f_intstrlength = f_strofsetname.IndexOf(':');
+                            f_strofsetname = displayParts[0];
 
                             //get and set the sign value
 
-                            f_intsignindex = f_strdisplayname.IndexOfAny(charsplitarray);
+                            f_intsignindex = f_strdisplayname.IndexOfAny(signChars);
 
                             // The sign is taken from the first '+' or '-' anywhere in the display
                             // name, so it must appear inside the bracketed offset before any
@@ -2080,14 +2074,13 @@ namespace NSFCalendarToICS.Controls
 
                             //remove time zone alias name
 
-                            string[] bracketremove1 = { ")" };
-                            string substr1 = f_strdisplayname.Split(bracketremove1, StringSplitOptions.RemoveEmptyEntries)[0];
+                            string[] closingBracket = { ")" };
+                            string gmtOffsetText = f_strdisplayname.Split(closingBracket, StringSplitOptions.RemoveEmptyEntries)[0];
 
-                            char[] splitarray3 = { '+', '-' };
-                            string[] splitarray2 = substr1.Split(splitarray3);
-                            string substr2 = splitarray2[splitarray2.Length - 1];
-                            char[] splitarray4 = { ':' };
-                            string[] splitarray5 = substr2.Split(splitarray4);
+                            string[] signParts = gmtOffsetText.Split(signChars);
+                            string hourMinuteText = signParts[signParts.Length - 1];
+                            char[] colon = { ':' };
+                            string[] hourMinuteParts = hourMinuteText.Split(colon);
 
 
 
@@ -2096,7 +2089,7 @@ namespace NSFCalendarToICS.Controls
                             // is "+". The text before ")" is "(GMT+05:30", and its part after the
                             // last sign is "05:30". That gives an offset name of "+0530", an hour
                             // offset of 5 and a minute offset of 30.
-                            f_strofsetname = f_stroffsetsign + splitarray5[0] + splitarray5[1];
+                            f_strofsetname = f_stroffsetsign + hourMinuteParts[0] + hourMinuteParts[1];
 
 
 
@@ -2105,10 +2098,10 @@ namespace NSFCalendarToICS.Controls
 
                             //set the offset numeric values
 
-                            if (!string.IsNullOrEmpty(splitarray5[0]) && !string.IsNullOrEmpty(splitarray5[1]))
+                            if (!string.IsNullOrEmpty(hourMinuteParts[0]) && !string.IsNullOrEmpty(hourMinuteParts[1]))
                             {
-                                f_inthroffset = Convert.ToInt32(splitarray5[0]);
-                                f_intminoffset = Convert.ToInt32(splitarray5[1]);
+                                f_inthroffset = Convert.ToInt32(hourMinuteParts[0]);
+                                f_intminoffset = Convert.ToInt32(hourMinuteParts[1]);
 
 
                             }
@@ -2150,20 +2143,10 @@ namespace NSFCalendarToICS.Controls
         /// </summary>
         public DateTime getTime(DateTime Date,DateTime Time)
         {
-            DateTime        temptime;
+            DateTime temptime;
             try
             {
-               
-                int    year =Date.Year ;
-                int    month =Date.Month;
-                int    day  = Date.Day;
-                int    hour =Time.Hour;
-                int    mins =Time.Minute   ;
-                int    seconds=Time.Second ;
-             temptime=new      DateTime(year,month,day,hour,mins,seconds );
-
-
-
+                temptime = new DateTime(Date.Year, Date.Month, Date.Day, Time.Hour, Time.Minute, Time.Second);
             }
             catch (Exception ex)
             {
