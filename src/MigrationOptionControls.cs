@@ -2276,20 +2276,19 @@ namespace NSFCalendarToICS.Controls
                     // offsets.
                     if (!(String.IsNullOrEmpty(tempstarttimezone) || String.IsNullOrEmpty(tempendtimezone)))
                     {
-                        string[] temp = tempstarttimezone.Split(sep, StringSplitOptions.RemoveEmptyEntries);
-                        if (temp.Length > 1)
+                        string[] zoneParts = tempstarttimezone.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                        if (zoneParts.Length > 1)
                         {
-                            starttimezonename = temp[temp.Length - 1];
+                            starttimezonename = zoneParts[zoneParts.Length - 1];
                         }
                         else
                         {
                             starttimezonename = "";
                         }
-                        temp = null;
-                        temp = tempendtimezone.Split(sep, StringSplitOptions.RemoveEmptyEntries);
-                        if (temp.Length > 1)
+                        zoneParts = tempendtimezone.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                        if (zoneParts.Length > 1)
                         {
-                            endtimezonename = temp[1];
+                            endtimezonename = zoneParts[1];
                         }
                         else
                         {
@@ -2340,7 +2339,7 @@ namespace NSFCalendarToICS.Controls
                 {
                     m_objLogFile.Error(ex.StackTrace);
                 }
-                string  strAttendee="";
+                string strEvent = "";
                 string strOptionalNames = "";
                 string strDisplay = "";
                 string strCategory = "";
@@ -2372,20 +2371,20 @@ namespace NSFCalendarToICS.Controls
                                     {
                                         try
                                         {
-                                            strAttendee = null;
+                                            strEvent = null;
                                             // The Attachments column holds the full paths of the
                                             // extracted files, separated by ';' as getAttachment
                                             // builds it. Each file is read while it still exists,
                                             // which is before DoWork deletes the attachment
                                             // folder.
-                                            string[] test = p_objDataRow["Attachments"].ToString().Split(';');
-                                            for (int iAttachindex = 0; iAttachindex < test.Length; iAttachindex++)
+                                            string[] attachmentPaths = p_objDataRow["Attachments"].ToString().Split(';');
+                                            for (int iAttachindex = 0; iAttachindex < attachmentPaths.Length; iAttachindex++)
                                             {
                                              
                                                 try
                                                 {
-                                                    strAttendee = null;
-                                                    FileInfo updatedFilepath = new FileInfo(test[iAttachindex]);
+                                                    strEvent = null;
+                                                    FileInfo updatedFilepath = new FileInfo(attachmentPaths[iAttachindex]);
                                                     if (updatedFilepath != null)
                                                     {
                                                         // Each attachment becomes one unfolded ATTACH line
@@ -2394,12 +2393,12 @@ namespace NSFCalendarToICS.Controls
                                                         // ASCII. A file that cannot be read is logged and
                                                         // skipped, and the rest of the file is still
                                                         // written.
-                                                        strAttendee = "ATTACH;ENCODING=BASE64;VALUE=BINARY;X-FILENAME=\"" + updatedFilepath.Name + "\":";
-                                                        byte[] testing = File.ReadAllBytes(test[iAttachindex]);
-                                                        strAttendee = strAttendee + Convert.ToBase64String(testing);
-                                                        strAttendee = strAttendee + "\r\n";
-                                                        Filepath.AppendFile(ICSfilepath, System.Text.Encoding.ASCII.GetBytes(strAttendee));
-                                                        testing = null;
+                                                        strEvent = "ATTACH;ENCODING=BASE64;VALUE=BINARY;X-FILENAME=\"" + updatedFilepath.Name + "\":";
+                                                        byte[] attachmentBytes = File.ReadAllBytes(attachmentPaths[iAttachindex]);
+                                                        strEvent = strEvent + Convert.ToBase64String(attachmentBytes);
+                                                        strEvent = strEvent + "\r\n";
+                                                        Filepath.AppendFile(ICSfilepath, System.Text.Encoding.ASCII.GetBytes(strEvent));
+                                                        attachmentBytes = null;
 
                                                     }
                                                 }
@@ -2416,10 +2415,10 @@ namespace NSFCalendarToICS.Controls
                                     }
                                 }
 
-                                // strAttendee restarts here as the buffer for the remaining event
+                                // strEvent restarts here as the buffer for the remaining event
                                 // properties. All of them are written in a single append near the
                                 // end.
-                                strAttendee = "\r\n";
+                                strEvent = "\r\n";
 
 
                                 if (!(p_objDataRow["AltRequiredNames"].ToString() == null || p_objDataRow["AltRequiredNames"].ToString() == ""))
@@ -2434,10 +2433,10 @@ namespace NSFCalendarToICS.Controls
                                         string[] strRequiredName = p_objDataRow["AltRequiredNames"].ToString().Split(';');
                                         foreach (string indiRequiredName in strRequiredName)
                                         {
-                                            strAttendee = strAttendeeOut + "ATTENDEE;CN=" + indiRequiredName + ";RSVP=TRUE:mailto:" + indiRequiredName + "\r\n";
-                                            strAttendeeOut = strAttendee;
+                                            strEvent = strAttendeeOut + "ATTENDEE;CN=" + indiRequiredName + ";RSVP=TRUE:mailto:" + indiRequiredName + "\r\n";
+                                            strAttendeeOut = strEvent;
                                         }
-                                        strAttendee = strAttendeeOut + "\r\n";
+                                        strEvent = strAttendeeOut + "\r\n";
                                         strAttendeeOut = null;
                                         strRequiredName = null;
                                     }
@@ -2461,7 +2460,7 @@ namespace NSFCalendarToICS.Controls
                                             strOptionalNames = strOptionalNames + "ATTENDEE;CN=" + indiOptionalName +
                                                 ";ROLE=OPT-PARTICIPANT;RSVP=TRUE:mailto:" + indiOptionalName + "\r\n";
                                         }
-                                        strAttendee = strAttendee + strOptionalNames + "\r\n";
+                                        strEvent = strEvent + strOptionalNames + "\r\n";
                                         strOptionalNames = null;
                                         optionalNames = null;
                                     }
@@ -2481,7 +2480,7 @@ namespace NSFCalendarToICS.Controls
                                         {
                                             strDisplay = strDisplay + "ATTENDEE;CN=" + indiDisplayName + ";RSVP=TRUE:mailto:" + indiDisplayName + "\r\n";
                                         }
-                                        strAttendee = strAttendee + strDisplay;
+                                        strEvent = strEvent + strDisplay;
                                         strDisplay = null;
                                         strDisplays = null;
                                     }
@@ -2500,7 +2499,7 @@ namespace NSFCalendarToICS.Controls
 
                                     // The CATEGORIES line is written only when there is category
                                     // text.
-                                    strAttendee = strAttendee + strCategory;
+                                    strEvent = strEvent + strCategory;
                                 }
                                 catch (Exception ex)
                                 {
@@ -2513,11 +2512,11 @@ namespace NSFCalendarToICS.Controls
                                     // other value, including an empty one, maps to CLASS:PUBLIC.
                                     if (!(p_objDataRow["OrgConfidential"].ToString() == null) && p_objDataRow["OrgConfidential"].ToString() == "1")
                                     {
-                                        strAttendee = strAttendee + "CLASS:PRIVATE\r\n";
+                                        strEvent = strEvent + "CLASS:PRIVATE\r\n";
                                     }
                                     else
                                     {
-                                        strAttendee = strAttendee + "CLASS:PUBLIC\r\n";
+                                        strEvent = strEvent + "CLASS:PUBLIC\r\n";
                                     }
                                 }
                                 catch (Exception ex)
@@ -2525,14 +2524,14 @@ namespace NSFCalendarToICS.Controls
                                     m_objLogFile.Error("Message::" + ex.Message);
                                     m_objLogFile.Error("Stack Trace::" + ex.StackTrace);
                                 }
-                                strAttendee = strAttendee + "CREATED;TZID=" + starttimezonename + ":" + changeDatetimeFormat(startdatetime, false) + "\r\n";
+                                strEvent = strEvent + "CREATED;TZID=" + starttimezonename + ":" + changeDatetimeFormat(startdatetime, false) + "\r\n";
                                 string body1 = p_objDataRow["Body"].ToString();
                                 // Line breaks in the body are turned into the literal text "\r"
                                 // and "\n", so the DESCRIPTION stays on one line.
                                 body1 = body1.Replace("\r", "\\r");
                                 body1 = body1.Replace("\n", "\\n");
                                 strBody = "DESCRIPTION:" + body1 + "\n\r\n";
-                                strAttendee = strAttendee + strBody;
+                                strEvent = strEvent + strBody;
 
                                 strAppointmentType = p_objDataRow["AppointmentType"].ToString();
                                 //1.meeting 2.appointment 3.reservation 4.event
@@ -2541,16 +2540,16 @@ namespace NSFCalendarToICS.Controls
                                     if (enddate != DateTime.MinValue)
                                     {
                                         strEndDateTime = "DTEND;VALUE=DATE:" + changeDatetimeFormat(enddate, true) + "\r\n";
-                                        strAttendee = strAttendee + strEndDateTime;
+                                        strEvent = strEvent + strEndDateTime;
                                     }
                                     else
                                     {
                                         m_objLogFile.Info("End Date is null");
                                     }
-                                    strAttendee = strAttendee + "DTSTAMP:" + changeDatetimeFormat(startdatetime, false) + "\r\n";
+                                    strEvent = strEvent + "DTSTAMP:" + changeDatetimeFormat(startdatetime, false) + "\r\n";
                                     if (startdate != DateTime.MinValue)
                                     {
-                                        strAttendee = strAttendee + "DTSTART;VALUE=DATE:" + changeDatetimeFormat(startdate, true) + "\r\n";
+                                        strEvent = strEvent + "DTSTART;VALUE=DATE:" + changeDatetimeFormat(startdate, true) + "\r\n";
                                     }
                                     else
                                     {
@@ -2566,12 +2565,12 @@ namespace NSFCalendarToICS.Controls
                                     enddatetime = enddatetime.ToUniversalTime();
 
                                     strEndDateTime = "DTEND;TZID=" + endtimezonename + ":" + changeDatetimeFormat(enddatetime, false) + "Z\r\n";
-                                    strAttendee = strAttendee + strEndDateTime;
-                                    strAttendee = strAttendee + "DTSTAMP:" + changeDatetimeFormat(startdatetime, false) + "Z\r\n";
-                                    strAttendee = strAttendee + "DTSTART;TZID=" + starttimezonename + ":" + changeDatetimeFormat(startdatetime, false) + "Z\r\n";
+                                    strEvent = strEvent + strEndDateTime;
+                                    strEvent = strEvent + "DTSTAMP:" + changeDatetimeFormat(startdatetime, false) + "Z\r\n";
+                                    strEvent = strEvent + "DTSTART;TZID=" + starttimezonename + ":" + changeDatetimeFormat(startdatetime, false) + "Z\r\n";
                                 }
 
-                                strAttendee = strAttendee + "LOCATION:" + p_objDataRow["Location"].ToString() + "\r\n";
+                                strEvent = strEvent + "LOCATION:" + p_objDataRow["Location"].ToString() + "\r\n";
 
                 try
                 {
@@ -2580,30 +2579,29 @@ namespace NSFCalendarToICS.Controls
                         org = null;
                         try
                         {
-                            int FYIindex = 0;
-                            string fyiname =p_objDataRow["Chair"].ToString();
+                            int chairIndex = 0;
+                            string chairName = "";
                             // A hierarchical Notes name such as "CN=A/O=B" is split on '/', and
                             // the text after '=' in each part is kept, giving "A/B". A name with
                             // no '/' is used as it is, and the part before '@' becomes the CN. A
                             // part without '=' throws, and the exception is only logged, so no
                             // ORGANIZER line is written.
-                            string[] fyiLotusDomino = p_objDataRow["Chair"].ToString().Split('/');
-                            fyiname = "";
-                            if (fyiLotusDomino.Length > 1)
+                            string[] chairNameParts = p_objDataRow["Chair"].ToString().Split('/');
+                            if (chairNameParts.Length > 1)
                             {
-                                for (; FYIindex < fyiLotusDomino.Length; FYIindex++)
+                                for (; chairIndex < chairNameParts.Length; chairIndex++)
                                 {
-                                    fyiname = fyiname + fyiLotusDomino[FYIindex].Split('=')[1] + "/";
+                                    chairName = chairName + chairNameParts[chairIndex].Split('=')[1] + "/";
                                 }
-                                fyiname = fyiname.Remove(fyiname.Length - 1);
-                                org = fyiname;
+                                chairName = chairName.Remove(chairName.Length - 1);
+                                org = chairName;
 
-                                strAttendee = strAttendee + "ORGANIZER;CN=" + org + ":mailto:" + org + "\r\n";
+                                strEvent = strEvent + "ORGANIZER;CN=" + org + ":mailto:" + org + "\r\n";
                             }
                             else
                             {
-                                strAttendee = strAttendee + "ORGANIZER;CN=" +
-                                    fyiLotusDomino[0].Split('@')[0] + ":mailto:" + fyiLotusDomino[0] + "\r\n";
+                                strEvent = strEvent + "ORGANIZER;CN=" +
+                                    chairNameParts[0].Split('@')[0] + ":mailto:" + chairNameParts[0] + "\r\n";
                             }
 
                         }
@@ -2639,22 +2637,22 @@ namespace NSFCalendarToICS.Controls
                             switch (p_objDataRow["RepeatUnit"].ToString())
                             {
                                 case "D":
-                                    strAttendee = strAttendee + "RRULE:FREQ=DAILY;";
+                                    strEvent = strEvent + "RRULE:FREQ=DAILY;";
                                     break;
                                 case "W":
-                                    strAttendee = strAttendee + "RRULE:FREQ=WEEKLY;";
+                                    strEvent = strEvent + "RRULE:FREQ=WEEKLY;";
                                     break;
                                 case "MP":
-                                    strAttendee = strAttendee + "RRULE:FREQ=MONTHLY;";
+                                    strEvent = strEvent + "RRULE:FREQ=MONTHLY;";
                                     break;
                                 case "MD":
-                                    strAttendee = strAttendee + "RRULE:FREQ=MONTHLY;";
+                                    strEvent = strEvent + "RRULE:FREQ=MONTHLY;";
                                     break;
                                 case "YP":
-                                    strAttendee = strAttendee + "RRULE:FREQ=YEARLY;";
+                                    strEvent = strEvent + "RRULE:FREQ=YEARLY;";
                                     break;
                                 case "YD":
-                                    strAttendee = strAttendee + "RRULE:FREQ=YEARLY;";
+                                    strEvent = strEvent + "RRULE:FREQ=YEARLY;";
                                     break;
                                 default:
                                     break;
@@ -2673,23 +2671,23 @@ namespace NSFCalendarToICS.Controls
                                         // COUNT is the number of occurrence dates the caller
                                         // passed in. When no interval is set, the rule falls back
                                         // to INTERVAL=1 and the RepeatFor value.
-                                        strAttendee = strAttendee + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + ";COUNT=" +
+                                        strEvent = strEvent + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + ";COUNT=" +
                                             p_repeatOccurenceLength + "\r\n";
                                     }
                                     else
                                     {
-                                        strAttendee = strAttendee + "INTERVAL=1;COUNT=" + p_objDataRow["RepeatFor"].ToString() + "\r\n";
+                                        strEvent = strEvent + "INTERVAL=1;COUNT=" + p_objDataRow["RepeatFor"].ToString() + "\r\n";
                                     }
 
                                     break;
 
                                 case "W":
 
-                                    strAttendee = strAttendee + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + ";COUNT=" +
+                                    strEvent = strEvent + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + ";COUNT=" +
                                    p_repeatOccurenceLength;
                                     if (!(p_objDataRow["RepeatAdjust"].ToString() == null || p_objDataRow["RepeatAdjust"].ToString() == ""))
                                     {
-                                        strAttendee = strAttendee + ";BYDAY=";
+                                        strEvent = strEvent + ";BYDAY=";
                                         for (int day = 0; day < strAdjustArray.Length;
                                             day++)
                                         {
@@ -2699,28 +2697,28 @@ namespace NSFCalendarToICS.Controls
                                                 // for Sunday to 6 for Saturday. A value that is not
                                                 // a number is logged and skipped, and the trailing
                                                 // comma is trimmed afterwards.
-                                                switch (Convert.ToInt32(strAdjustArray[day].ToString()))
+                                                switch (Convert.ToInt32(strAdjustArray[day]))
                                                 {
                                                     case 1:
-                                                        strAttendee = strAttendee + "MO,";
+                                                        strEvent = strEvent + "MO,";
                                                         break;
                                                     case 2:
-                                                        strAttendee = strAttendee + "TU,";
+                                                        strEvent = strEvent + "TU,";
                                                         break;
                                                     case 3:
-                                                        strAttendee = strAttendee + "WE,";
+                                                        strEvent = strEvent + "WE,";
                                                         break;
                                                     case 4:
-                                                        strAttendee = strAttendee + "TH,";
+                                                        strEvent = strEvent + "TH,";
                                                         break;
                                                     case 5:
-                                                        strAttendee = strAttendee + "FR,";
+                                                        strEvent = strEvent + "FR,";
                                                         break;
                                                     case 6:
-                                                        strAttendee = strAttendee + "SA,";
+                                                        strEvent = strEvent + "SA,";
                                                         break;
                                                     case 0:
-                                                        strAttendee = strAttendee + "SU,";
+                                                        strEvent = strEvent + "SU,";
                                                         break;
                                                 }
                                             }
@@ -2729,15 +2727,15 @@ namespace NSFCalendarToICS.Controls
                                                 m_objLogFile.Debug(ex.Message);
                                             }
                                         }
-                                        strAttendee = strAttendee.TrimEnd(',');
-                                        strAttendee = strAttendee + ";WKST=SU";
+                                        strEvent = strEvent.TrimEnd(',');
+                                        strEvent = strEvent + ";WKST=SU";
 
                                     }
-                                    strAttendee = strAttendee + "\r\n";
+                                    strEvent = strEvent + "\r\n";
                                     break;
 
                                 case "MP":
-                                    strAttendee = strAttendee + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() +
+                                    strEvent = strEvent + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() +
                                         ";COUNT=" + p_repeatOccurenceLength;
                                     if (!(p_objDataRow["RepeatAdjust"].ToString() == null || p_objDataRow["RepeatAdjust"].ToString() == ""))
                                     {
@@ -2749,97 +2747,93 @@ namespace NSFCalendarToICS.Controls
                                         // becomes BYMONTHDAY.
                                         if (p_objDataRow["RepeatAdjust"].ToString().Contains("."))
                                         {
-                                            string first = p_objDataRow["RepeatAdjust"].ToString();
-                                            string[] strSetPos = first.Split('.');
-                                            string strWkDay = strSetPos[1].ToString();
-                                            switch (Convert.ToInt32(strWkDay))
+                                            string[] strSetPos = p_objDataRow["RepeatAdjust"].ToString().Split('.');
+                                            switch (Convert.ToInt32(strSetPos[1]))
                                             {
                                                 case 1:
-                                                    strAttendee = strAttendee + ";BYDAY=MO";
+                                                    strEvent = strEvent + ";BYDAY=MO";
                                                     break;
                                                 case 2:
-                                                    strAttendee = strAttendee + ";BYDAY=TU";
+                                                    strEvent = strEvent + ";BYDAY=TU";
                                                     break;
                                                 case 3:
-                                                    strAttendee = strAttendee + ";BYDAY=WE";
+                                                    strEvent = strEvent + ";BYDAY=WE";
                                                     break;
                                                 case 4:
-                                                    strAttendee = strAttendee + ";BYDAY=TH";
+                                                    strEvent = strEvent + ";BYDAY=TH";
                                                     break;
                                                 case 5:
-                                                    strAttendee = strAttendee + ";BYDAY=FR";
+                                                    strEvent = strEvent + ";BYDAY=FR";
                                                     break;
                                                 case 6:
-                                                    strAttendee = strAttendee + ";BYDAY=SA";
+                                                    strEvent = strEvent + ";BYDAY=SA";
                                                     break;
                                                 case 7:
-                                                    strAttendee = strAttendee + ";BYDAY=SU";
+                                                    strEvent = strEvent + ";BYDAY=SU";
                                                     break;
                                             }
-                                            if (strSetPos[0].ToString() != null && strSetPos[0].ToString() != "")
+                                            if (strSetPos[0] != null && strSetPos[0] != "")
                                             {
-                                                strAttendee = strAttendee + ";BYSETPOS=" + strSetPos[0].ToString();
+                                                strEvent = strEvent + ";BYSETPOS=" + strSetPos[0];
                                             }
                                         }
                                         else
                                         {
-                                            strAttendee = strAttendee + ";BYMONTHDAY=" + p_objDataRow["RepeatAdjust"].ToString();
+                                            strEvent = strEvent + ";BYMONTHDAY=" + p_objDataRow["RepeatAdjust"].ToString();
                                         }
                                     }
-                                    strAttendee = strAttendee + "\r\n";
+                                    strEvent = strEvent + "\r\n";
                                     break;
 
                                 case "MD":
-                                    strAttendee = strAttendee + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() +
+                                    strEvent = strEvent + "INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() +
                                         ";COUNT=" + p_repeatOccurenceLength;
                                     if (!(p_objDataRow["RepeatAdjust"].ToString() == null || p_objDataRow["RepeatAdjust"].ToString() == ""))
                                     {
                                         if (p_objDataRow["RepeatAdjust"].ToString().Contains("."))
                                         {
-                                            string first = p_objDataRow["RepeatAdjust"].ToString();
-                                            string[] strSetPos = first.Split('.');
-                                            string strWkDay = strSetPos[1].ToString();
-                                            switch (Convert.ToInt32(strWkDay))
+                                            string[] strSetPos = p_objDataRow["RepeatAdjust"].ToString().Split('.');
+                                            switch (Convert.ToInt32(strSetPos[1]))
                                             {
                                                 case 1:
-                                                    strAttendee = strAttendee + ";BYDAY=MO";
+                                                    strEvent = strEvent + ";BYDAY=MO";
                                                     break;
                                                 case 2:
-                                                    strAttendee = strAttendee + ";BYDAY=TU";
+                                                    strEvent = strEvent + ";BYDAY=TU";
                                                     break;
                                                 case 3:
-                                                    strAttendee = strAttendee + ";BYDAY=WE";
+                                                    strEvent = strEvent + ";BYDAY=WE";
                                                     break;
                                                 case 4:
-                                                    strAttendee = strAttendee + ";BYDAY=TH";
+                                                    strEvent = strEvent + ";BYDAY=TH";
                                                     break;
                                                 case 5:
-                                                    strAttendee = strAttendee + ";BYDAY=FR";
+                                                    strEvent = strEvent + ";BYDAY=FR";
                                                     break;
                                                 case 6:
-                                                    strAttendee = strAttendee + ";BYDAY=SA";
+                                                    strEvent = strEvent + ";BYDAY=SA";
                                                     break;
                                                 case 7:
-                                                    strAttendee = strAttendee + ";BYDAY=SU";
+                                                    strEvent = strEvent + ";BYDAY=SU";
                                                     break;
                                             }
-                                            if (strSetPos[0].ToString() != null && strSetPos[0].ToString() != "")
+                                            if (strSetPos[0] != null && strSetPos[0] != "")
                                             {
-                                                strAttendee = strAttendee + ";BYSETPOS=" + strSetPos[0].ToString();
+                                                strEvent = strEvent + ";BYSETPOS=" + strSetPos[0];
                                             }
                                         }
                                         else
                                         {
-                                            strAttendee = strAttendee + ";BYMONTHDAY=" + p_objDataRow["RepeatAdjust"].ToString();
+                                            strEvent = strEvent + ";BYMONTHDAY=" + p_objDataRow["RepeatAdjust"].ToString();
                                         }
                                     }
-                                    strAttendee = strAttendee + "\r\n";
+                                    strEvent = strEvent + "\r\n";
                                     break;
                                 case "YP":
-                                    strAttendee = strAttendee + "COUNT=" + p_repeatOccurenceLength + ";INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + "\r\n";
+                                    strEvent = strEvent + "COUNT=" + p_repeatOccurenceLength + ";INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + "\r\n";
                                     break;
                                 case "YD":
-                                    strAttendee = strAttendee + "COUNT=" + p_repeatOccurenceLength + ";INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + "\r\n";
+                                    strEvent = strEvent + "COUNT=" + p_repeatOccurenceLength + ";INTERVAL=" + p_objDataRow["RepeatInterval"].ToString() + "\r\n";
                                     break;
                             }
                         }
@@ -2855,23 +2849,22 @@ namespace NSFCalendarToICS.Controls
                 {
                     string strSubject;
                     strSubject = p_objDataRow["Subject"].ToString();
-                    UTF8Encoding objBytes = new UTF8Encoding();
                     if (!(string.IsNullOrEmpty(strSubject)))
                     {
-                        strAttendee = strAttendee + "SUMMARY;LANGUAGE=en-us:" + strSubject + "\r\n";
+                        strEvent = strEvent + "SUMMARY;LANGUAGE=en-us:" + strSubject + "\r\n";
                     }
                     else
                     {
-                        strAttendee = strAttendee + "SUMMARY;LANGUAGE=en-us: " + "\r\n";
+                        strEvent = strEvent + "SUMMARY;LANGUAGE=en-us: " + "\r\n";
                     }
                 }
 
 
 
-                strAttendee = strAttendee + "TRANSP:OPAQUE\r\n";
+                strEvent = strEvent + "TRANSP:OPAQUE\r\n";
                 // The UID is the ApptUNID. It is empty for entries that were exported from the
                 // list of entries without an ApptUNID.
-                strAttendee = strAttendee + "UID:" + p_objDataRow["ApptUNID"].ToString() + "\r\n";
+                strEvent = strEvent + "UID:" + p_objDataRow["ApptUNID"].ToString() + "\r\n";
                 if (!(p_objDataRow["BusyPriority"].ToString() == null || p_objDataRow["BusyPriority"].ToString() == ""))
                 {
                     try
@@ -2881,10 +2874,10 @@ namespace NSFCalendarToICS.Controls
                         switch (Convert.ToInt32(p_objDataRow["BusyPriority"].ToString()))
                         {
                             case 1:
-                                strAttendee = strAttendee + "X-MICROSOFT-CDO-BUSYSTATUS:BUSY" + "\r\n";
+                                strEvent = strEvent + "X-MICROSOFT-CDO-BUSYSTATUS:BUSY" + "\r\n";
                                 break;
                             case 2:
-                                strAttendee = strAttendee + "X-MICROSOFT-CDO-BUSYSTATUS:FREE" + "\r\n";
+                                strEvent = strEvent + "X-MICROSOFT-CDO-BUSYSTATUS:FREE" + "\r\n";
                                 break;
                         }
                     }
@@ -2895,7 +2888,7 @@ namespace NSFCalendarToICS.Controls
 
                 }
 
-                strAttendee = strAttendee + 
+                strEvent = strEvent + 
                     "X-MICROSOFT-CDO-IMPORTANCE:" + p_objDataRow["DeliveryPriority"].ToString() + "\r\n" +
                     "X-MICROSOFT-DISALLOW-COUNTER:FALSE\r\nX-MS-OLK-ALLOWEXTERNCHECK:TRUE\r\n" +
                     "X-MS-OLK-AUTOFILLLOCATION:FALSE\r\nX-MS-OLK-CONFTYPE:0\r\n";
@@ -2908,9 +2901,9 @@ namespace NSFCalendarToICS.Controls
                 {
                     try
                     {
-                        strAttendee = strAttendee + "BEGIN:VALARM\r\n";
-                        strAttendee = strAttendee + "TRIGGER:-PT" + Math.Abs(Convert.ToInt32(p_objDataRow["AlarmOffset"].ToString())) + "M\r\n";
-                        strAttendee = strAttendee + "ACTION:DISPLAY\r\nDESCRIPTION:Reminder\r\nEND:VALARM\r\n";
+                        strEvent = strEvent + "BEGIN:VALARM\r\n";
+                        strEvent = strEvent + "TRIGGER:-PT" + Math.Abs(Convert.ToInt32(p_objDataRow["AlarmOffset"].ToString())) + "M\r\n";
+                        strEvent = strEvent + "ACTION:DISPLAY\r\nDESCRIPTION:Reminder\r\nEND:VALARM\r\n";
                     }
                     catch (Exception ex)
                     {
@@ -2920,9 +2913,8 @@ namespace NSFCalendarToICS.Controls
                 }
 #endregion
 
-                strAttendee = strAttendee + "END:VEVENT\r\nEND:VCALENDAR\r\n";
-                data = null;
-                data = System.Text.Encoding.UTF8.GetBytes(strAttendee);
+                strEvent = strEvent + "END:VEVENT\r\nEND:VCALENDAR\r\n";
+                data = System.Text.Encoding.UTF8.GetBytes(strEvent);
                 Filepath.AppendFile(ICSfilepath, data);
 
                 // m_ipercent grows by the number of unique entries divided by the entry's position
