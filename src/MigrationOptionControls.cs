@@ -1839,17 +1839,17 @@ namespace NSFCalendarToICS.Controls
                     {
                         if (item.Name == "$FILE")
                         {
-                            string temp = item.Values.GetValue(0) as string;
+                            string firstFileName = item.Values.GetValue(0) as string;
                             if (Subject.Contains("Anniversary of rag"))
                             {
-                                m_objLogFile.Info("Subject:: " + Subject + System.Environment.NewLine + "Attach:: " + temp);
+                                m_objLogFile.Info("Subject:: " + Subject + System.Environment.NewLine + "Attach:: " + firstFileName);
                             }
                             foreach (object value in ((object[])item.Values))
                             {
                                 if (Subject.Contains("Anniversary of rag"))
                                 {
                                     m_objLogFile.Info("============================================");
-                                    m_objLogFile.Info("Sub:: " + Subject + System.Environment.NewLine + "Attach:: " + temp);
+                                    m_objLogFile.Info("Sub:: " + Subject + System.Environment.NewLine + "Attach:: " + firstFileName);
                                     m_objLogFile.Info("============================================");
                                 }
                                 // A null value ends the scan of this item's values.
@@ -1857,7 +1857,7 @@ namespace NSFCalendarToICS.Controls
                                 {
                                     break;
                                 }
-                                NotesEmbeddedObject f_objNotesEmbAttachfile = (NotesEmbeddedObject)docAttachment.GetAttachment(value.ToString());
+                                NotesEmbeddedObject f_objNotesEmbAttachfile = docAttachment.GetAttachment(value.ToString());
                                 if (f_objNotesEmbAttachfile != null)
                                 {
 
