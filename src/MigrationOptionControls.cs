@@ -91,7 +91,7 @@ namespace NSFCalendarToICS.Controls
         /// StructTimeZone methods can log through it too.
         /// </summary>
         public static log4net.ILog m_objLogFile = LogManager.GetLogger("MigrationOptionControls class");
-        ArrayList f_arylst = new ArrayList();
+        ArrayList f_arylstTimeZones = new ArrayList();
         #endregion
 
         #region Constructor Desctructor
@@ -1953,7 +1953,7 @@ namespace NSFCalendarToICS.Controls
         #region timezone functions
 
         /// <summary>
-        /// Fills f_arylst with one StructTimeZone per subkey of the Windows "Time Zones" registry
+        /// Fills f_arylstTimeZones with one StructTimeZone per subkey of the Windows "Time Zones" registry
         /// key. This must run before timezoneConversion is used, and getCalenderTable calls it
         /// first for that reason. Each call appends, so a second run adds every zone again; lookups
         /// still return the first match.
@@ -1977,7 +1977,7 @@ namespace NSFCalendarToICS.Controls
 
                             temptimezone.f_strstandardname = timezonename;
                             temptimezone.getoffset();
-                            f_arylst.Add(temptimezone);
+                            f_arylstTimeZones.Add(temptimezone);
                         }
                     }
                 }
@@ -1998,7 +1998,7 @@ namespace NSFCalendarToICS.Controls
             StructTimeZone temptimezone = new StructTimeZone();
             try
             {
-                foreach (StructTimeZone timezonerow in f_arylst)
+                foreach (StructTimeZone timezonerow in f_arylstTimeZones)
                 {
                     try
                     {
